@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour beyond MonoBehaviour.
+/// </summary>
+public class BallController : MonoBehaviour {
+}
