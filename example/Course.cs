@@ -21,7 +21,7 @@ public static class Course {
 		Box(chute, new Vector3(2, 2, 2), true);
 		chute.AddComponent<ChuteController>()._ExitTransform = Make("ChuteExit", chute.transform.parent, new Vector3(0, 0.5f, 20)).transform;
 
-		var ball = Make("Ball", null, course._Holes[0]._Start.position);
+		var ball = Make("Ball", null, new Vector3(0, 0.5f, -10));
 		Box(ball, new Vector3(1, 1, 1), false);
 		ball.AddComponent<AudioSource>();
 		var body = ball.AddComponent<Rigidbody>();

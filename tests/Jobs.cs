@@ -138,10 +138,10 @@ public class Jobs : Play {
 		Transform camera = Rig._Camera.transform;
 		Assert.InRange(camera.position.y - Ball.position.y, 20, 500);
 		Near((Ball.position + new Vector3(0, 7, 0) - camera.position).normalized, camera.forward);
-		Assert.Equal(Ball.position, Game._Arrow.transform.position);
-		Assert.Equal(Rig._Transform.rotation, Game._Arrow.transform.rotation);
 		Drag(-450);
 		Driver.Frame();
+		Assert.Equal(Ball.position, Game._Arrow.transform.position);
+		Assert.Equal(Rig._Transform.rotation, Game._Arrow.transform.rotation);
 		Renderer wall = GameObject.Find("Wall0").renderer;
 		Assert.False(wall.enabled);
 		Assert.Equal(0.8f, wall.material.color.a);
