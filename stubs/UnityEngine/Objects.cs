@@ -65,10 +65,14 @@ namespace UnityEngine {
 
 		/// <summary>Calls the named method on every script of this object that has one.</summary>
 		public void SendMessage(string methodName, object value = null) {
+			if (!Send(methodName, value)) Debug.Log("SendMessage " + methodName + " has no receiver!");
+		}
+
+		internal bool Send(string methodName, object value) {
 			bool received = false;
 			foreach (var c in components.ToArray())
 				if (c is MonoBehaviour m) received |= Driver.Call(m, methodName, value);
-			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
+			return received;
 		}
 	}
 

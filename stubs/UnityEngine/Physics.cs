@@ -50,16 +50,8 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		static List<BoxCollider> Boxes() {
-			var boxes = new List<BoxCollider>();
-			foreach (var go in Driver.objects)
-				if (go.activeInHierarchy)
-					foreach (var c in go.components) if (c is BoxCollider b) boxes.Add(b);
-			return boxes;
-		}
-
 		internal static void Step(float dt) {
-			var boxes = Boxes();
+			var boxes = Object.FindObjectsOfType<BoxCollider>();
 			foreach (var box in boxes) {
 				var body = box.GetComponent<Rigidbody>();
 				if (body == null || body.isKinematic) continue;
@@ -79,24 +71,19 @@ namespace UnityEngine {
 					if (other.isTrigger) {
 						if (body.triggers.Contains(other)) continue;
 						body.triggers.Add(other);
-						Send(other.gameObject, "OnTriggerEnter", box);
+						other.gameObject.Send("OnTriggerEnter", box);
 						continue;
 					}
 					// Out of the box along the shortest way, with that part of the velocity reversed.
 					body.transform.position += Axis(axis) * push;
 					if (body.velocity[axis] * push < 0) body.velocity -= Axis(axis) * (2 * body.velocity[axis]);
-					Send(box.gameObject, "OnCollisionEnter", new Collision { collider = other });
-					Send(other.gameObject, "OnCollisionEnter", new Collision { collider = box });
+					box.gameObject.Send("OnCollisionEnter", new Collision { collider = other });
+					other.gameObject.Send("OnCollisionEnter", new Collision { collider = box });
 				}
 			}
 		}
 
 		static Vector3 Axis(int i) { return new Vector3(i == 0 ? 1 : 0, i == 1 ? 1 : 0, i == 2 ? 1 : 0); }
-
-		static void Send(GameObject go, string message, object arg) {
-			foreach (var c in go.components.ToArray())
-				if (c is MonoBehaviour m) Driver.Call(m, message, arg);
-		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = ~4) {
 			var hits = RaycastAll(origin, direction, distance, layerMask);
@@ -109,7 +96,7 @@ namespace UnityEngine {
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) {
 			var hits = new List<RaycastHit>();
 			Vector3 d = direction.normalized;
-			foreach (var box in Boxes()) {
+			foreach (var box in Object.FindObjectsOfType<BoxCollider>()) {
 				if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
 				float near = float.NegativeInfinity, far = float.PositiveInfinity;
 				for (int i = 0; i < 3 && near <= far; i++) {
