@@ -607,6 +607,7 @@ public class CourseController : MonoBehaviour {
 				{
 					// Returns the ball to the spot recorded when it was hit.
 					BallAttachmentController.Instance._BallTransform.position = _LastPosition;
+					_IsOutOfBounds = false;
 					SetCourseState( CourseState.WaitingToHit );
 				}
 				break;

@@ -116,6 +116,9 @@ public class Rules : Play {
 		Tap("Course", "MenuButton");
 		Assert.False(Game._MenuPanel.activeSelf);
 		Assert.Equal(1, Time.timeScale);
+		Tap("Course", "clickControl");
+		Tap("Course", "MenuButton");
+		Assert.True(Game._MenuPanel.activeSelf);
 	}
 
 	[Fact]
