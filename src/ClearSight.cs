@@ -29,6 +29,8 @@ public class ClearSight : MonoBehaviour {
 	
 	void OnDrawGizmos()
 	{
+		// In the editor outside play mode Awake has not run, so there is no ball yet.
+		if (BallAttachmentController.Instance == null) return;
 		Vector3 direction = BallAttachmentController.Instance._BallTransform.position - transform.position;
 		direction.Normalize();
 		Gizmos.DrawRay(transform.position, direction * DistanceToPlayer);

@@ -364,6 +364,15 @@ public class CourseController : MonoBehaviour {
 		
 	}
 
+	private void OnDestroy()
+	{
+		AdmobAdAgent.OnAdShown -= new AdmobAdAgent.OnAdShown_Delegate(adShown);
+		AdmobAdAgent.OnPresentScreenInterstitial -= new AdmobAdAgent.OnPresentScreenInterstitial_Delegate(adShown);
+		AdmobAdAgent.OnDismissScreenInterstitial -= new AdmobAdAgent.OnDismissScreenInterstitial_Delegate(dismissAd);
+		AdmobAdAgent.OnFailedToReceiveAdInterstitial -= new AdmobAdAgent.OnFailedToReceiveAdInterstitial_Delegate(adFailed);
+		AdmobAdAgent.OnReceiveAdInterstitial -= new AdmobAdAgent.OnReceiveAdInterstitial_Delegate(adLoaded);
+	}
+
 	private void adLoaded(){
 		Debug.Log("Ad loaded");
 	}
