@@ -115,7 +115,7 @@ public class Jobs : Play {
 		Tap("Course", "HitBallButton");
 		Until(() => !Ball.gameObject.activeSelf);
 		Assert.Contains("Ball plays InGoal", Log.ToString());
-		Until(() => Ball.gameObject.activeSelf);
+		Assert.Equal(1, Until(() => Ball.gameObject.activeSelf), 2);
 		Assert.Equal(GameObject.Find("ChuteExit").transform.position, Ball.position);
 		Assert.Equal(new Vector3(0, 0, 10), Rig._BallRigidBody.velocity);
 	}

@@ -147,16 +147,6 @@ public class Rules : Play {
 	}
 
 	[Fact]
-	public void ChuteHoldsTheBallForOneSecond() {
-		StartHole();
-		Drag(-70);
-		Driver.Run(0.4f);
-		Tap("Course", "HitBallButton");
-		Until(() => !Ball.gameObject.activeSelf);
-		Assert.Equal(1, Until(() => Ball.gameObject.activeSelf), 2);
-	}
-
-	[Fact]
 	public void MusicFollowsTheHoleGroup() {
 		Game._HoleIndex = 15;
 		Driver.Run(10.1f);
