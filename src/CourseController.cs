@@ -572,7 +572,7 @@ public class CourseController : MonoBehaviour {
 						RaycastHit hit;
 						// The ray starts one unit above the ball and casts 100 units down; no
 						// ground layer below means the ball is out of bounds.
-						if(!Physics.Raycast( BallAttachmentController.Instance._BallTransform.position + Vector3.up, Vector3.down, out hit, 100, (int)_GroundLayerMask )) {
+						if(!Physics.Raycast( BallAttachmentController.Instance._BallTransform.position + Vector3.up, Vector3.down, out hit, 100, _GroundLayerMask )) {
 							SetCourseState(CourseState.OOB);
 						} else {
 							_LastPosition = BallAttachmentController.Instance._BallTransform.position;

@@ -37,7 +37,7 @@ public class HideObjects : MonoBehaviour {
 				// hidden.
 				if(hit.collider.gameObject.transform != this.WatchTarget && hit.collider.transform.root != this.WatchTarget)
 				{
-					MeshRenderer mr = (MeshRenderer)hit.collider.gameObject.GetComponent<MeshRenderer>();
+					MeshRenderer mr = hit.collider.gameObject.GetComponent<MeshRenderer>();
 					if(mr != null)
 					{
 						mr.enabled = false;
