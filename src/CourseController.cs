@@ -182,12 +182,12 @@ public class CourseController : MonoBehaviour {
 				BallAttachmentController.Instance.InGoal( _Score == 1 );
 				_IsInGoal = true;
 				// 99 stands in for "no best yet", so any first finish under 99 hits is saved.
-				int oscore = 99;
+				int bestScore = 99;
 				if(PlayerPrefs.HasKey("levelbest" + _HoleIndex ))
 				{
-					oscore = PlayerPrefs.GetInt( "levelbest" + _HoleIndex );
+					bestScore = PlayerPrefs.GetInt( "levelbest" + _HoleIndex );
 				}
-				if(_Score < oscore)
+				if(_Score < bestScore)
 				{
 					PlayerPrefs.SetInt( "levelbest" + _HoleIndex, _Score );
 					PlayerPrefs.Save();
