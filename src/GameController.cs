@@ -1,9 +1,7 @@
 using UnityEngine;
 
+/// <summary>
+/// Empty component; it has no behaviour of its own.
+/// </summary>
 public class GameController : MonoBehaviour {
-
-	/// <summary>
-	/// Empty component; it has no behaviour of its own.
-	/// </summary>
-	public GameController() {}
 }
