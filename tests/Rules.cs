@@ -1,4 +1,4 @@
-// The rules, branches and error paths that the jobs rest on, related cases grouped.
+// The rules, branches and error paths that play rests on, related cases grouped.
 using UnityEngine;
 using Xunit;
 

@@ -1,9 +1,9 @@
-// One short test for each job in the jobs list, played from the loaded course.
+// One short test for each thing the game does, played from the loaded course.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class Jobs : Play {
+public class Gameplay : Play {
 	[Fact]
 	public void TitleScreen() {
 		Assert.Equal("Title", Game.audio.clip.name);
